@@ -127,6 +127,7 @@ public static class Host
 		string line = name + ": position " + tr.position + ", rotation " + tr.eulerAngles + ", active " + go.activeInHierarchy;
 		Graphic graphic = go.GetComponent<Graphic>();
 		if (graphic != null) line += ", colour " + graphic.color;
+		if (go.renderer != null) line += ", colour " + go.renderer.material.color;
 		AudioSource audio = go.GetComponent<AudioSource>();
 		if (audio != null) line += ", volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture) + (audio.isPlaying ? " playing" : " silent");
 		return line;

@@ -374,7 +374,11 @@ public class CustomizeController : MonoBehaviour
 		if(saveLoad.campaignProfiles[InGameGUI.gameMode].sawIntro)
 			Application.LoadLevel(3);
 		else
+		{
+			saveLoad.campaignProfiles[InGameGUI.gameMode].sawIntro = true;
+			saveLoad.SaveCampaignProfiles();
 			Application.LoadLevel(4);
+		}
 	}
 	
 	public void PlayButtonClick()
@@ -742,6 +746,7 @@ public class CustomizeController : MonoBehaviour
 					break;
 				}
 			}
+			ShowEquipedShip();
 			saveLoad.SaveCampaignProfiles();
 		}
 		

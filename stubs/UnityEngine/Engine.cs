@@ -151,7 +151,7 @@ namespace UnityEngine
 		internal static void Refresh(GameObject go)
 		{
 			if (go == null || go.asset) return;
-			bool shouldLive = building == 0 && go.activeInHierarchy;
+			bool shouldLive = go.activeInHierarchy && (building == 0 || go.live);
 			if (shouldLive && !go.live) go.live = true;
 			if (go.live)
 			{

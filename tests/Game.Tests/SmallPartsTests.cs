@@ -13,4 +13,16 @@ public class SmallPartsTests
 		Assert.Contains("Android: com.ratrodstudio.androidplugin.SocialNetworkManager.twitterPostToWall(\"Tellatix Studio, Inc. Twitter Plugin Test.\")", Engine.Log);
 		Assert.Contains("Android: com.ratrodstudio.androidplugin.SocialNetworkManager.sendEmail(\"Mail Subject\", \"Mail Body!\")", Engine.Log);
 	}
+
+	[Fact]
+	public void Job24_DraggableFoldsTheDragIntoItsAnchors()
+	{
+		InGameGUI.gameMode = 0;
+		Session.Start(1, Session.Profile("Ana", 0));
+		Session.Do("set WaveInput", "press PlayButton", "drag WarningsPanel 128 72");
+		RectTransform panel = Session.Find<RectTransform>("WarningsPanel");
+		Assert.Equal(new Vector2(0.1f, 0.1f), panel.anchorMin);
+		Assert.Equal(new Vector2(1.1f, 1.1f), panel.anchorMax);
+		Assert.Equal(Vector2.zero, panel.offsetMin);
+	}
 }
