@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
-	public float speed;												//Sideways speed per pixel dragged
+	public float speed;												//Sideways move per pixel dragged, times deltaTime
 	public float speedStep;											//Speed added by each SpeedUp level
-	public float fireRate;											//Delay between shots
-	public float fireRateStep;										//Delay taken off by each FireRateUp level
-	public float minFireRate;
+	public float fireRate = 1;										//Scales the current shot's own delay (WeaponsController.fireRate)
+	public float fireRateStep;										//Taken off the scale by each FireRateUp level
+	public float minFireRate;										//The smallest scale
 	public float boundaryLeftOffset, boundaryRightOffset;			//As EnemyController keeps enemies in the play area
 	public GameObject[] shots;										//0 simple, 1 spiral, 2 homing
 	public Transform shotSpawn;
@@ -43,7 +43,12 @@ public class PlayerController : MonoBehaviour
 			inGameGUI = gameMechanicsObject.GetComponent<InGameGUI>();
 		if (inGameGUI == null)
 			Debug.Log("Cannot find 'InGameGUI' script");
-		nextFire = Time.time + fireRate;
+		nextFire = Time.time + FireDelay();
+	}
+
+	float FireDelay()
+	{
+		return shots[shotType].GetComponent<WeaponsController>().fireRate * fireRate;
 	}
 
 	public void StopFire()
@@ -86,7 +91,7 @@ public class PlayerController : MonoBehaviour
 
 		if (firing && Time.time >= nextFire)
 		{
-			nextFire = Time.time + fireRate;
+			nextFire = Time.time + FireDelay();
 			ObjectPool.instance.GetObjectForType(shots[shotType], shotSpawn.position, shotSpawn.rotation, false).SetActive(true);
 		}
 	}
@@ -108,6 +113,8 @@ public class PlayerController : MonoBehaviour
 			gravityExplosionForce = Vector3.zero;
 			underGravityExplosionForce = false;
 		}
+		// Pushes move it sideways only; held for the boss, it does not move at all.
+		rigidbody.velocity = isPlayerBloqued ? Vector3.zero : new Vector3(rigidbody.velocity.x, 0, 0);
 		rigidbody.position = new Vector3(
 			Mathf.Clamp(rigidbody.position.x,
 			            (boundary.localScale.x / -2) + boundaryLeftOffset,

@@ -25,4 +25,18 @@ public class SmallPartsTests
 		Assert.Equal(new Vector2(1.1f, 1.1f), panel.anchorMax);
 		Assert.Equal(Vector2.zero, panel.offsetMin);
 	}
+
+	[Fact]
+	public void Job24_RocknRollSpinsThePlanetAndDrawsItsLabels()
+	{
+		InGameGUI.gameMode = -1;
+		InGameGUI.restartWave = 3;
+		Session.Start(3);
+		Transform planet = Session.Find<Transform>("PlanetRed");
+		Quaternion before = planet.rotation;
+		string screen = Session.Do("wait 1");
+		Assert.Contains("[label] Health:", screen);
+		Assert.Contains("[label] Score:", screen);
+		Assert.True(Quaternion.Angle(before, planet.rotation) > 5);
+	}
 }
