@@ -13,8 +13,6 @@ namespace UnityEngine
 		public float drag;
 		public float angularDrag = 0.05f;
 		public float maxAngularVelocity = 7;
-		public bool isKinematic;
-		public bool useGravity;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -27,7 +25,6 @@ namespace UnityEngine
 
 		internal void Move(float dt)
 		{
-			if (isKinematic) return;
 			velocity *= Mathf.Clamp01(1 - drag * dt);
 			angularVelocity *= Mathf.Clamp01(1 - angularDrag * dt);
 			position += velocity * dt;
@@ -41,7 +38,6 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
-		public Vector3 size { get { return extents * 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 		public Vector3 ClosestPoint(Vector3 p)
@@ -132,15 +128,12 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Vector3 normal;
-		public Collider thisCollider;
-		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -218,13 +211,10 @@ namespace UnityEngine
 		{
 			Vector3 normal = (receiver.WorldCenter - other.WorldCenter).normalized;
 			Vector3 point = other.ClosestPointOnBounds(receiver.WorldCenter);
-			Rigidbody rr = receiver.attachedRigidbody, ro = other.attachedRigidbody;
-			Vector3 relative = (ro != null ? ro.velocity : Vector3.zero) - (rr != null ? rr.velocity : Vector3.zero);
 			return new Collision
 			{
 				collider = other,
-				relativeVelocity = relative,
-				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = receiver, otherCollider = other } }
+				contacts = new[] { new ContactPoint { point = point, normal = normal } }
 			};
 		}
 	}

@@ -27,7 +27,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -39,7 +38,6 @@ namespace UnityEngine
 		static readonly List<Touch> current = new List<Touch>();
 
 		public static int touchCount { get { return current.Count; } }
-		public static Touch[] touches { get { return current.ToArray(); } }
 		public static Touch GetTouch(int index) { return current[index]; }
 
 		/// <summary>Host: a touch for the next frame.</summary>
@@ -77,8 +75,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	/// <summary>The phone's Java plugin is not here: static fields set and static calls made are kept and printed.</summary>
@@ -104,7 +100,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 
 	public class Material : Object
@@ -132,10 +127,7 @@ namespace UnityEngine
 		public bool enableEmission = true;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public static class AudioListener
 	{
@@ -156,7 +148,6 @@ namespace UnityEngine
 		public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
 		public AudioClip clip;
 		public bool playOnAwake = true;
-		public bool loop;
 		public float time;
 		internal bool playing;
 		internal double scheduledAt = -1;
@@ -168,8 +159,6 @@ namespace UnityEngine
 		public void Play() { playing = true; time = 0; scheduledAt = -1; Track(); }
 		public void PlayScheduled(double dsp) { scheduledAt = dsp; Track(); }
 		public void Stop() { playing = false; scheduledAt = -1; }
-		public void Pause() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
 
 		void Track() { if (!all.Contains(this)) all.Add(this); }
