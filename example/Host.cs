@@ -1,6 +1,5 @@
 // The host's part: registers the prefabs, builds each level's objects, turns typed commands into
 // input and frames, and prints what the screen shows.
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -64,7 +63,8 @@ public static class Host
 			Engine.Frame();
 			break;
 		case "set":
-			Text text = GameObject.Find(words[1]) == null ? null : GameObject.Find(words[1]).GetComponent<Text>();
+			GameObject named = GameObject.Find(words[1]);
+			Text text = named == null ? null : named.GetComponent<Text>();
 			if (text == null) return "no text " + words[1];
 			text.text = words.Length > 2 ? rest.Substring(words[1].Length + 1) : string.Empty;
 			Engine.Frame();

@@ -93,14 +93,6 @@ public static class Prefabs
 		return prefab;
 	}
 
-	static GameObject Child(GameObject parent, string name, Vector3 position)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		child.transform.localPosition = position;
-		return child;
-	}
-
 	/// <summary>A shot: rigidbody, sphere collider and Mover, with more components; saved.</summary>
 	static GameObject Body(string name, string tag, float radius, float speed, params System.Type[] more)
 	{
@@ -145,7 +137,7 @@ public static class Prefabs
 			enemy.maneuverTime = new Vector2(1, 2);
 			enemy.maneuverWait = new Vector2(1, 2);
 			enemy.shot = shot;
-			enemy.shotSpawn = Child(go, "ShotSpawn", new Vector3(0, 0, -2.5f)).transform;
+			enemy.shotSpawn = Make.Obj("ShotSpawn", go.transform, new Vector3(0, 0, -2.5f)).transform;
 			enemy.fireRate = 1.5f;
 			enemy.delay = 1;
 		}
@@ -161,8 +153,9 @@ public static class Prefabs
 		GameObject ship = Prefab(name, "Player", typeof(Renderer), typeof(Rigidbody), typeof(SphereCollider), typeof(PlayerController));
 		ship.GetComponent<Rigidbody>().drag = 8;
 		ship.GetComponent<SphereCollider>().radius = 0.5f;
-		Child(ship, "Shield", Vector3.zero).tag = "Shield";
-		ship.transform.FindChild("Shield").gameObject.SetActive(false);
+		GameObject shield = Make.Obj("Shield", ship.transform, Vector3.zero);
+		shield.tag = "Shield";
+		shield.SetActive(false);
 		PlayerController player = ship.GetComponent<PlayerController>();
 		player.speed = speed;
 		player.speedStep = 0.5f;
@@ -172,7 +165,7 @@ public static class Prefabs
 		player.boundaryLeftOffset = 1.5f;
 		player.boundaryRightOffset = -1.5f;
 		player.shots = shots;
-		player.shotSpawn = Child(ship, "ShotSpawn", new Vector3(0, 0, 2)).transform;
+		player.shotSpawn = Make.Obj("ShotSpawn", ship.transform, new Vector3(0, 0, 2)).transform;
 		player.playerExplosion = explosion;
 		Save(ship);
 	}
@@ -188,7 +181,7 @@ public static class Prefabs
 		planet.GetComponent<Mover>().speed = -3;
 		planet.GetComponent<DeadTime>().lifeTime = 80;
 		planet.AddComponent<rockn_roll>().vely = 10;
-		GameObject field = Child(planet, "Gravity", new Vector3(0, 74.264f, 0));
+		GameObject field = Make.Obj("Gravity", planet.transform, new Vector3(0, 74.264f, 0));
 		field.tag = "NoGravity";
 		field.AddComponent<GravityForceController>().gravityType = TypeList.gravityTypes.gravityIn;
 		Save(planet);

@@ -380,25 +380,12 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (Object made in map.Values)
-			{
-				Transform t = made as Transform;
-				if (t == null) continue;
-				foreach (Transform child in ((Transform)Reverse(map, t)).children) t.children.Add((Transform)map[child]);
-				if (t.parentTransform != null && map.ContainsKey(t.parentTransform)) t.parentTransform = (Transform)map[t.parentTransform];
-			}
 			copy.transform.parentTransform = null;
 			copy.transform.localPos = position ?? source.transform.position;
 			copy.transform.localRot = rotation ?? source.transform.rotation;
 			copy.name = source.name + "(Clone)";
 			Refresh(copy);
 			return original is Component ? (Object)copy.GetComponent(original.GetType()) : copy;
-		}
-
-		static Object Reverse(Dictionary<Object, Object> map, Object copy)
-		{
-			foreach (KeyValuePair<Object, Object> pair in map) if (ReferenceEquals(pair.Value, copy)) return pair.Key;
-			return null;
 		}
 
 		static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
@@ -417,7 +404,12 @@ namespace UnityEngine
 				map[c] = cc;
 			}
 			Register(copy);
-			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, map);
+			foreach (Transform child in source.transform.children)
+			{
+				Transform copied = CopyTree(child.gameObject, map).transform;
+				copied.parentTransform = copy.transform;
+				copy.transform.children.Add(copied);
+			}
 			return copy;
 		}
 

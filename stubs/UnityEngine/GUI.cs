@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): immediate-mode GUI that records what each OnGUI pass draws and takes the host's clicks, typed text and slider values.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -54,20 +56,20 @@ namespace UnityEngine
         public static Color color = Color.white;
 
         // ---- recording ----
-        public static System.Collections.Generic.List<string> LastPass = new System.Collections.Generic.List<string>();
-        static System.Collections.Generic.List<string> current = new System.Collections.Generic.List<string>();
-        static System.Collections.Generic.Dictionary<string, int> buttonCounts = new System.Collections.Generic.Dictionary<string, int>();
+        public static List<string> LastPass = new List<string>();
+        static List<string> current = new List<string>();
+        static Dictionary<string, int> buttonCounts = new Dictionary<string, int>();
         static int sliderCount;
 
         // ---- queued host input ----
         struct PendingClick { public string name; public int index; }
-        static System.Collections.Generic.List<PendingClick> clicks = new System.Collections.Generic.List<PendingClick>();
-        static System.Collections.Generic.Queue<string> typed = new System.Collections.Generic.Queue<string>();
-        static System.Collections.Generic.Dictionary<int, float> slides = new System.Collections.Generic.Dictionary<int, float>();
+        static List<PendingClick> clicks = new List<PendingClick>();
+        static Queue<string> typed = new Queue<string>();
+        static Dictionary<int, float> slides = new Dictionary<int, float>();
 
         public static void BeginPass()
         {
-            current = new System.Collections.Generic.List<string>();
+            current = new List<string>();
             buttonCounts.Clear();
             sliderCount = 0;
             hidden = 0;
@@ -77,9 +79,7 @@ namespace UnityEngine
         public static void EndPass()
         {
             LastPass = current;
-            current = new System.Collections.Generic.List<string>();
-            buttonCounts.Clear();
-            sliderCount = 0;
+            current = new List<string>();
         }
 
         public static void Click(string name, int index = 0) { clicks.Add(new PendingClick { name = name ?? "", index = index }); }
@@ -96,7 +96,7 @@ namespace UnityEngine
 
         /// <summary>Above zero inside a window or area that lies off the screen: nothing there is shown or clickable.</summary>
         internal static int hidden;
-        static readonly System.Collections.Generic.Stack<bool> areas = new System.Collections.Generic.Stack<bool>();
+        static readonly Stack<bool> areas = new Stack<bool>();
 
         internal static bool OffScreen(Rect r)
         {
