@@ -141,24 +141,28 @@ public class PlayerController : MonoBehaviour
 		case "SpiralShotUp": ChangeShotType(1); break;
 		case "HomingMissileUp": ChangeShotType(2); break;
 		case "Gold": inGameGUI.AddGold(); break;
+		case "EnemyAttack": Hit(true); break;
 		default:
-			if (other.tag == "EnemyAttack" || other.GetComponent<DestroyByContact>() != null)
-				Hit();
+			if (other.GetComponent<DestroyByContact>() != null)
+				Hit(false);
 			return;
 		}
 		ObjectPool.instance.PoolObject(other.gameObject);
 	}
 
 	/// <summary>
-	/// A shield spends itself on the hit; without one the ship explodes and the game ends, as
-	/// SpiralShotDestroyByContact does.
+	/// A shield takes the hit: an enemy shot spends it here, a hazard leaves it to DestroyByContact.
+	/// Without one the ship explodes and the game ends, as SpiralShotDestroyByContact does.
 	/// </summary>
-	void Hit()
+	void Hit(bool spendShield)
 	{
 		if (shielded)
 		{
-			shielded = false;
-			shield.gameObject.SetActive(false);
+			if (spendShield)
+			{
+				shielded = false;
+				shield.gameObject.SetActive(false);
+			}
 			return;
 		}
 		ObjectPool.instance.GetObjectForType(playerExplosion, transform.position, Quaternion.identity, true).SetActive(true);

@@ -136,13 +136,15 @@ public class PlayTests
 		Spawn("PowerUpShield", ship.transform.position + new Vector3(0, 0, 2), 180);
 		Session.Do("wait 0.3");
 		Assert.True(shield.activeSelf);
-		Spawn("Asteroid", ship.transform.position + new Vector3(0, 0, 1));
+		GameObject big = Spawn("BigAsteroid", ship.transform.position + new Vector3(0, 0, 2));
 		Session.Do("wait 0.1");
+		Assert.False(big.activeSelf);
 		Assert.False(shield.activeSelf);
 		Assert.True(ship.activeSelf);
 		Assert.False(gui.gameOver);
-		Spawn("EnemyShot", ship.transform.position + new Vector3(0, 0, 0.5f));
+		GameObject shot = Spawn("EnemyShot", ship.transform.position + new Vector3(0, 0, 0.5f));
 		string screen = Session.Do("wait 0.1");
+		Assert.False(shot.activeSelf);
 		Assert.False(ship.activeSelf);
 		Assert.NotEmpty(Active("PlayerExplosion"));
 		Assert.Contains("Game Over!", screen);
