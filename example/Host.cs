@@ -115,7 +115,7 @@ public static class Host
 		sb.Append("Level ").Append(Application.loadedLevel).Append(Quit ? " (quit)" : string.Empty).AppendLine();
 		foreach (string item in GUI.LastPass) sb.Append("  ").AppendLine(item);
 		foreach (Text text in Object.FindObjectsOfType<Text>())
-			if (text.enabled) sb.Append("  ").Append(text.name).Append(": ").AppendLine(text.text.Replace("\n", " | "));
+			if (text.enabled && text.color.a > 0) sb.Append("  ").Append(text.name).Append(": ").AppendLine(text.text.Replace("\n", " | "));
 		return sb.ToString().TrimEnd();
 	}
 
@@ -127,7 +127,7 @@ public static class Host
 		string line = name + ": position " + tr.position + ", rotation " + tr.eulerAngles + ", active " + go.activeInHierarchy;
 		Graphic graphic = go.GetComponent<Graphic>();
 		if (graphic != null) line += ", colour " + graphic.color;
-		if (go.renderer != null) line += ", colour " + go.renderer.material.color;
+		if (go.renderer != null) line += ", colour " + go.renderer.material.color + ", texture offset " + go.renderer.material.mainTextureOffset;
 		AudioSource audio = go.GetComponent<AudioSource>();
 		if (audio != null) line += ", volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture) + (audio.isPlaying ? " playing" : " silent");
 		return line;

@@ -1,14 +1,10 @@
-// Stand-in for the HSVPicker store asset (a colour picker); not its code. AssignColor keeps the
-// colour; a pick by the user is the host calling AssignColor and invoking onValueChanged.
+// Stand-in for the HSVPicker store asset (a colour picker); not its code. A pick by the user is the
+// host calling AssignColor and invoking onValueChanged.
 using UnityEngine;
 
 public class HSVPicker : MonoBehaviour
 {
-	public Color currentColor = Color.white;
 	public HSVSliderEvent onValueChanged = new HSVSliderEvent();
 
-	public void AssignColor(Color color)
-	{
-		currentColor = color;
-	}
+	public void AssignColor(Color color) { }
 }

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public class RectOffset { public int left, right, top, bottom; }
+    public class RectOffset { public int top, bottom; }
 
     public class GUIStyleState { public Color textColor; }
 
@@ -18,7 +18,6 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
         public RectOffset overflow = new RectOffset();
 
-        public GUIStyle() { name = ""; }
         public GUIStyle(string name) { this.name = name; }
     }
 
@@ -181,7 +180,6 @@ namespace UnityEngine
         public static void Label(Rect position, string text) { Record("label", text); }
         public static void Label(Rect position, string text, GUIStyle style) { Record("label", text); }
         public static void DrawTexture(Rect position, Texture image) { Record("texture", image != null ? image.name : ""); }
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return DoWindow(id, clientRect, func, text, null); }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return DoWindow(id, clientRect, func, text, style); }
         public static void DragWindow() { }
     }
@@ -193,7 +191,6 @@ namespace UnityEngine
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
 
         public static void BeginArea(Rect screenRect) { GUI.BeginHidden(GUI.OffScreen(screenRect)); }
         public static void EndArea() { GUI.EndHidden(); }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public float mass = 1;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public float maxAngularVelocity = 7;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -20,7 +19,7 @@ namespace UnityEngine
 		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
 		public void AddTorque(Vector3 torque)
 		{
-			angularVelocity = Vector3.ClampMagnitude(angularVelocity + torque / mass * Time.fixedDeltaTime, maxAngularVelocity);
+			angularVelocity += torque / mass * Time.fixedDeltaTime;
 		}
 
 		internal void Move(float dt)
@@ -49,9 +48,7 @@ namespace UnityEngine
 
 	public abstract class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 
 		public Rigidbody attachedRigidbody
 		{
@@ -66,7 +63,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+		internal Vector3 WorldCenter { get { return transform.position; } }
 		internal float MaxScale
 		{
 			get { Vector3 s = transform.lossyScale; return Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); }
@@ -77,7 +74,6 @@ namespace UnityEngine
 		internal virtual bool IsBox { get { return false; } }
 		internal virtual float Radius { get { return 0; } }
 
-		public Bounds bounds { get { return Box; } }
 		public Vector3 ClosestPointOnBounds(Vector3 position) { return Box.ClosestPoint(position); }
 
 		internal bool Overlaps(Vector3 point, float radius)
@@ -105,21 +101,19 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider
 	{
 		public float radius = 0.5f;
-		public float height = 2;
 		internal override float Radius { get { return radius * MaxScale; } }
 		internal override Bounds Box { get { return new Bounds(WorldCenter, Vector3.one * Radius * 2); } }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one;
 		internal override bool IsBox { get { return true; } }
 		internal override Bounds Box
 		{
 			get
 			{
 				Vector3 s = transform.lossyScale;
-				return new Bounds(WorldCenter, new Vector3(Mathf.Abs(s.x * size.x), Mathf.Abs(s.y * size.y), Mathf.Abs(s.z * size.z)));
+				return new Bounds(WorldCenter, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
 	}
@@ -143,13 +137,7 @@ namespace UnityEngine
 	{
 		static readonly HashSet<long> touching = new HashSet<long>();
 
-		static List<Collider> Live()
-		{
-			List<Collider> found = new List<Collider>();
-			foreach (Collider c in Object.FindObjectsOfType<Collider>())
-				if (c.enabled) found.Add(c);
-			return found;
-		}
+		static List<Collider> Live() { return new List<Collider>(Object.FindObjectsOfType<Collider>()); }
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{

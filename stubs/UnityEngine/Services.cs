@@ -77,17 +77,15 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
 	}
 
-	/// <summary>The phone's Java plugin is not here: static fields set and static calls made are kept and printed.</summary>
+	/// <summary>The phone's Java plugin is not here: static fields set and static calls made are printed.</summary>
 	public class AndroidJavaClass
 	{
-		public static readonly Dictionary<string, object> StaticFields = new Dictionary<string, object>();
 		readonly string className;
 
 		public AndroidJavaClass(string className) { this.className = className; }
 
 		public void SetStatic<T>(string fieldName, T value)
 		{
-			StaticFields[className + "." + fieldName] = value;
 			Engine.Print("Android: " + className + "." + fieldName + " = \"" + value + "\"");
 		}
 
@@ -112,7 +110,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 		internal override void Cloned() { material = new Material(material); }
 	}
@@ -151,15 +148,13 @@ namespace UnityEngine
 		public float time;
 		internal bool playing;
 		internal double scheduledAt = -1;
-		public AudioClip lastOneShot;
-		public float lastOneShotVolume;
 
 		public bool isPlaying { get { return playing; } }
 
 		public void Play() { playing = true; time = 0; scheduledAt = -1; Track(); }
 		public void PlayScheduled(double dsp) { scheduledAt = dsp; Track(); }
 		public void Stop() { playing = false; scheduledAt = -1; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
 		void Track() { if (!all.Contains(this)) all.Add(this); }
 

@@ -29,7 +29,6 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData
 	{
 		public Vector2 delta;
-		public Vector2 position;
 	}
 
 	public interface IDragHandler : IEventSystemHandler

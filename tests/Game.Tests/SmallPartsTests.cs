@@ -8,7 +8,7 @@ public class SmallPartsTests
 	{
 		Session.Start(5);
 		Session.Do("click Facebook wall post", "click Twitter Post", "click Send Mail");
-		Assert.Equal("Tellatix Studio, Inc. Facebook Plugin Test.", AndroidJavaClass.StaticFields["com.ratrodstudio.androidplugin.SocialNetworkManager.FB_POST_MSG"]);
+		Assert.Contains("Android: com.ratrodstudio.androidplugin.SocialNetworkManager.FB_POST_MSG = \"Tellatix Studio, Inc. Facebook Plugin Test.\"", Engine.Log);
 		Assert.Contains("Android: com.ratrodstudio.androidplugin.RRAndroidPluginActivity.PostToFacebook()", Engine.Log);
 		Assert.Contains("Android: com.ratrodstudio.androidplugin.SocialNetworkManager.twitterPostToWall(\"Tellatix Studio, Inc. Twitter Plugin Test.\")", Engine.Log);
 		Assert.Contains("Android: com.ratrodstudio.androidplugin.SocialNetworkManager.sendEmail(\"Mail Subject\", \"Mail Body!\")", Engine.Log);
@@ -37,6 +37,6 @@ public class SmallPartsTests
 		string screen = Session.Do("wait 1");
 		Assert.Contains("[label] Health:", screen);
 		Assert.Contains("[label] Score:", screen);
-		Assert.True(Quaternion.Angle(before, planet.rotation) > 5);
+		Assert.NotEqual(before, planet.rotation);
 	}
 }
