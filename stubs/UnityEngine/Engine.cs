@@ -305,9 +305,9 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = owner, method = method, at = time + delay - 1e-6, repeat = repeat });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		internal static void CancelInvoke(MonoBehaviour owner)
 		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.owner == owner);
 		}
 
 		static void RunInvokes()
@@ -357,7 +357,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Copies an object with its whole hierarchy; references inside it point at the copy.</summary>
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -381,8 +381,8 @@ namespace UnityEngine
 				}
 			}
 			copy.transform.parentTransform = null;
-			copy.transform.localPos = position ?? source.transform.position;
-			copy.transform.localRot = rotation ?? source.transform.rotation;
+			copy.transform.localPos = position;
+			copy.transform.localRot = rotation;
 			copy.name = source.name + "(Clone)";
 			Refresh(copy);
 			return original is Component ? (Object)copy.GetComponent(original.GetType()) : copy;

@@ -137,11 +137,9 @@ namespace UnityEngine
 	{
 		static readonly HashSet<long> touching = new HashSet<long>();
 
-		static List<Collider> Live() { return new List<Collider>(Object.FindObjectsOfType<Collider>()); }
-
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Live().FindAll(c => c.Overlaps(position, radius)).ToArray();
+			return System.Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.Overlaps(position, radius));
 		}
 
 		internal static void Clear() { touching.Clear(); }
@@ -151,7 +149,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) rb.Move(dt);
 
-			List<Collider> colliders = Live();
+			List<Collider> colliders = new List<Collider>(Object.FindObjectsOfType<Collider>());
 			colliders.Sort((a, b) => a.gameObject.id.CompareTo(b.gameObject.id));
 			HashSet<long> now = new HashSet<long>();
 			for (int i = 0; i < colliders.Count; i++)
