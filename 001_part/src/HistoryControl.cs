@@ -243,8 +243,9 @@ public class HistoryControl : MonoBehaviour {
 			delay_text = 0;
 			break;
 		// Reached from 22 or 23 after the last text. The music fade starts only once because mode
-		// moves on at once.
+		// moves on at once, and touches no longer count, so the fades run on to the load.
 		case 24:
+			cutBloqued = true;
 			StartCoroutine("FadeOutMusic");
 			mode++;
 			break;

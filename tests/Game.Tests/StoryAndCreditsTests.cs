@@ -22,7 +22,8 @@ public class StoryAndCreditsTests
 		Assert.True((Session.Find<Transform>("Main Camera").position - new Vector3(22.719f, 55.284f, 98.565f)).magnitude < (before - new Vector3(22.719f, 55.284f, 98.565f)).magnitude);
 		for (int i = 0; i < 12; i++) Session.Do("touch", "wait 0.1");
 		Assert.StartsWith("Par", text.text);
-		Session.Do("touch", "wait 0.1", "touch", "wait 1");
+		// The last text ends on its own; a touch during the fade does not stop it.
+		Session.Do("wait 10", "touch", "wait 1", "touch");
 		Assert.True(Session.Find<AudioSource>("Main Camera").volume < 1);
 		Session.Do("wait 5");
 		Assert.Equal(3, Application.loadedLevel);
