@@ -7,6 +7,8 @@ public static partial class Levels
 {
 	static void Level1()
 	{
+		// The black field behind the letterboxed view; found first, as ForceLandscape may find it.
+		Make.Obj("Black Field Camera", typeof(Camera));
 		Make.Obj("Main Camera", typeof(Camera));
 
 		// The controller sits on the canvas, whose source plays the music and the effects.

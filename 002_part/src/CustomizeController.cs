@@ -38,10 +38,10 @@ public class CustomizeController : MonoBehaviour
 		cameraObj = null;
 		foreach (Camera cam in cams)
 		{
-			// Cameras after "Black Field Camera" in the array are skipped as well, because this is
-			// a break and not a continue. Their order depends on what FindObjectsOfType returns.
+			// Only "Black Field Camera" is skipped; the cameras after it in the array are still
+			// letterboxed.
 			if (cam.name == "Black Field Camera")
-				break;
+				continue;
 			
 			cameraObj = cam;
 			if (scaleHeight < 1.0f)

@@ -43,6 +43,7 @@ public class SpiralShotDestroyByContact : MonoBehaviour { //Script for all enemi
 			// An active shield takes this hit and is switched off, so the player survives.
 			if(other.transform.FindChild("Shield").gameObject.activeSelf) {
 				other.transform.FindChild("Shield").gameObject.SetActive(false);   //Deactive shield
+				return;
 			}
 			else {
 				GameObject objectToPool = ObjectPool.instance.GetObjectForType(playerExplosion, other.transform.position, Quaternion.identity, true);    //Get the Player Explosion from the pool

@@ -136,6 +136,13 @@ public class PlayTests
 		Spawn("PowerUpShield", ship.transform.position + new Vector3(0, 0, 2), 180);
 		Session.Do("wait 0.3");
 		Assert.True(shield.activeSelf);
+		// A shot sent back by a deflective meteor spends the shield and nothing more.
+		Spawn("SpiralShot", ship.transform.position + new Vector3(0, 0, 2), 180);
+		Session.Do("wait 0.1");
+		Assert.False(shield.activeSelf);
+		Assert.DoesNotContain(Engine.Log, line => line.StartsWith("Exception"));
+		Spawn("PowerUpShield", ship.transform.position + new Vector3(0, 0, 2), 180);
+		Session.Do("wait 0.3");
 		GameObject big = Spawn("BigAsteroid", ship.transform.position + new Vector3(0, 0, 2));
 		Session.Do("wait 0.1");
 		Assert.False(big.activeSelf);

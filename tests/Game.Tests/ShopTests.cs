@@ -46,6 +46,7 @@ public class ShopTests
 		Assert.True(Active("Exorion895"));
 		Assert.False(Active("Porticus"));
 		Assert.True(Session.Find<Renderer>("Exorion895").material.color == new Color(0.5f, 1, 1));
+		Assert.Equal(0.9f, Session.Find<Camera>("Main Camera").rect.width, 3);
 	}
 
 	[Fact]
