@@ -584,6 +584,7 @@ public class InGameGUI : MonoBehaviour
                 AudioListener.pause = false;
                 quitConfirmActive = false;
                 titleConfirmActive = false;
+                customizationConfirmActive = false;
             }
         }
     }

@@ -77,6 +77,7 @@ public class MainGUI : MonoBehaviour {
             if (mainMenuVisible == false) {
                 mainMenuVisible = !mainMenuVisible;
                 quitConfirmationVisible = !quitConfirmationVisible;
+                GUILayout.EndHorizontal();
                 return;
             }
         }
@@ -97,6 +98,7 @@ public class MainGUI : MonoBehaviour {
         if (GUILayout.Button("Não", GUILayout.Height(Screen.height / 12.65f))) {
             PlayClickSound();
             profileDeleteConfirmation = !profileDeleteConfirmation;
+            GUILayout.EndHorizontal();
             return;
         }
         GUILayout.EndHorizontal();
@@ -183,7 +185,7 @@ public class MainGUI : MonoBehaviour {
         }
 
         if (startGameClicked) {
-            // Window IDs: options and records both use 1, and the three dialogs all use 0.
+            // Window IDs: options uses 1, records 4, and the three dialogs all use 0.
             startingGameWindow = GUILayout.Window(2, new Rect(Screen.width / 13.19f + modeSelectionX, modeSelectionY + Screen.height / 3f, Screen.width / 1.18f, Screen.height / 5.13f), GameModeWindow, "Selecione o modo de jogo");
             modeSelectionY = Mathf.Lerp(modeSelectionY, 0, Time.deltaTime * 5);
             mainY = Mathf.Lerp(mainY, -2000, Time.deltaTime * 5);
@@ -210,13 +212,13 @@ public class MainGUI : MonoBehaviour {
         }
 
         if (recordsClicked) {
-            recordsWindow = GUILayout.Window(1, new Rect(Screen.width / 12.26f + recordsX, Screen.height / 3f, Screen.width / 1.2f, Screen.height / 1.7f), RecordsWindow, "Records");
+            recordsWindow = GUILayout.Window(4, new Rect(Screen.width / 12.26f + recordsX, Screen.height / 3f, Screen.width / 1.2f, Screen.height / 1.7f), RecordsWindow, "Records");
             recordsX = Mathf.Lerp(recordsX, 0, Time.deltaTime * 5);
             mainX = Mathf.Lerp(mainX, -1200, Time.deltaTime * 5);
         }
         else {
             if (recordsX < 1199) {
-                recordsWindow = GUILayout.Window(1, new Rect(Screen.width / 12.26f + recordsX, Screen.height / 3f, Screen.width / 1.2f, Screen.height / 1.7f), RecordsWindow, "Records");
+                recordsWindow = GUILayout.Window(4, new Rect(Screen.width / 12.26f + recordsX, Screen.height / 3f, Screen.width / 1.2f, Screen.height / 1.7f), RecordsWindow, "Records");
                 recordsX = Mathf.Lerp(recordsX, 1200, Time.deltaTime * 5);
                 mainX = Mathf.Lerp(mainX, 0, Time.deltaTime * 5);
             }
