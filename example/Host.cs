@@ -128,7 +128,8 @@ public static class Host
 		Graphic graphic = go.GetComponent<Graphic>();
 		if (graphic != null) line += ", colour " + graphic.color;
 		if (go.renderer != null) line += ", colour " + go.renderer.material.color + ", texture offset " + go.renderer.material.mainTextureOffset;
-		if (go.GetComponent<Camera>() != null) line += ", view " + go.GetComponent<Camera>().rect;
+		Camera camera = go.GetComponent<Camera>();
+		if (camera != null) line += ", view " + camera.rect;
 		AudioSource audio = go.GetComponent<AudioSource>();
 		if (audio != null) line += ", volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture) + (audio.isPlaying ? " playing" : " silent");
 		return line;
