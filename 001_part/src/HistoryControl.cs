@@ -86,8 +86,8 @@ public class HistoryControl : MonoBehaviour {
 		Screen.orientation = ScreenOrientation.Portrait;
 		// The screen size is read 0.05 s after portrait is requested, not in the same frame.
 		StartCoroutine("WaitChangeOrientation", 0.05f);
-		GameObject player = GameObject.Find("Main Camera");
-		player.audio.volume = SaveLoad.optionsConf.musicVolume;
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		mainCamera.audio.volume = SaveLoad.optionsConf.musicVolume;
 	}
 
 	// Use this for initialization
@@ -107,14 +107,14 @@ public class HistoryControl : MonoBehaviour {
 		is_endtexting = false;
 		MeuTexto.text = string.Empty;
 		int p;
-		char[] source = strComplete.ToCharArray();
-		int source_Length = source.Length;
+		char[] characters = strComplete.ToCharArray();
+		int source_Length = characters.Length;
 		for (p=0; p<source_Length;p++){
 			if(delay_text == 0){
 				MeuTexto.text = strComplete;
 				break;
 			}
-			MeuTexto.text += source[p];
+			MeuTexto.text += characters[p];
 			
 			audio.PlayOneShot( MeuAudio, SaveLoad.optionsConf.effectsVolume );
 			yield return new WaitForSeconds(delay_text);

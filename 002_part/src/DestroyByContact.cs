@@ -26,9 +26,9 @@ public class DestroyByContact : MonoBehaviour
 		initialLife = life;
 		//===========================================================Inititalisation de la variable InGameGUI qui permet de gérer l'intégralité des 
 		//====																																		 informations du GUI
-		GameObject thing = GameObject.FindWithTag ("GameMechanics");
-		if(thing != null){
-			inGameGUI = thing.GetComponent<InGameGUI> ();
+		GameObject gameMechanicsObject = GameObject.FindWithTag ("GameMechanics");
+		if(gameMechanicsObject != null){
+			inGameGUI = gameMechanicsObject.GetComponent<InGameGUI> ();
 		}
 		if (inGameGUI == null) {
 			Debug.Log ("Cannot find 'InGameGUI' script");

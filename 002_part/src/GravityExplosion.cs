@@ -32,13 +32,13 @@ public class GravityExplosion : MonoBehaviour
         if (Time.time < deathTime)
         {
             // Direction vector
-            Vector3 dt = transform.position - other.transform.position;
+            Vector3 direction = transform.position - other.transform.position;
             if (other.gameObject.tag == "Player")
             {
                 // The player's push is stored on PlayerController rather than added to its
                 // rigidbody here.
                 playerController.underGravityExplosionForce = true;
-                playerController.gravityExplosionForce = (int)gravityType * (dt / dt.sqrMagnitude * (other.attachedRigidbody.mass * 4000.0f));
+                playerController.gravityExplosionForce = (int)gravityType * (direction / direction.sqrMagnitude * (other.attachedRigidbody.mass * 4000.0f));
             }
             else
             {
@@ -47,7 +47,7 @@ public class GravityExplosion : MonoBehaviour
                     return;
                 float initGravForce = 30000.0f;
                 if (other.attachedRigidbody)
-                    other.attachedRigidbody.AddForce((int)gravityType * (dt / dt.sqrMagnitude * (other.attachedRigidbody.mass * initGravForce + 0.008f)));
+                    other.attachedRigidbody.AddForce((int)gravityType * (direction / direction.sqrMagnitude * (other.attachedRigidbody.mass * initGravForce + 0.008f)));
             }
         }
     }

@@ -42,11 +42,11 @@ public class GravityForceController : MonoBehaviour
                     initGravForce = 500;
                     bodies.Add(objBody);
                     //Direction vector
-                    Vector3 dt = transform.position - col.transform.position;
+                    Vector3 direction = transform.position - col.transform.position;
                     // Strength falls as 1/distance: a mass 1 player 10 away gets about 50 times
                     // the gravityType factor. The value is assigned, not added, so when several
                     // fields reach the player the last one to run wins.
-                    playerController.gravityForce = (int)gravityType * (dt / dt.sqrMagnitude * (objBody.mass * initGravForce + 0.001f));
+                    playerController.gravityForce = (int)gravityType * (direction / direction.sqrMagnitude * (objBody.mass * initGravForce + 0.001f));
                     playerController.underGravityForce = true;
                 }
                 else
@@ -54,10 +54,10 @@ public class GravityForceController : MonoBehaviour
                     initGravForce = 100;
                     bodies.Add(objBody);
                     //Direction vector
-                    Vector3 dt = transform.position - col.transform.position;
+                    Vector3 direction = transform.position - col.transform.position;
                     // Other bodies get a fifth of the player's strength, applied straight away as
                     // a force.
-                    objBody.AddForce((int)gravityType * (dt / dt.sqrMagnitude * (objBody.mass * initGravForce + 0.001f))); //The bigger the mass, the bigger the gravity
+                    objBody.AddForce((int)gravityType * (direction / direction.sqrMagnitude * (objBody.mass * initGravForce + 0.001f))); //The bigger the mass, the bigger the gravity
                 }
             }
         }

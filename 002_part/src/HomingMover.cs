@@ -33,9 +33,9 @@ public class HomingMover : MonoBehaviour
 
     void OnEnable()
     {
-        SoundEffect playerWeaponEffectController = GetComponent<SoundEffect>();
+        SoundEffect soundEffect = GetComponent<SoundEffect>();
         // Needs the GameMechanics object and a SoundEffect on this missile, or enabling throws.
-        gameMechanics.audio.PlayOneShot(playerWeaponEffectController.soundEffect,
+        gameMechanics.audio.PlayOneShot(soundEffect.soundEffect,
                                                 SaveLoad.optionsConf.effectsVolume);
 
         Vector3 emissionOffset = transform.position;

@@ -72,10 +72,10 @@ public class InGameGUI : MonoBehaviour
     	float windowaspect = (float)Screen.width / (float)Screen.height;
     	float scaleheight = windowaspect / targetAspect;  
 		
-		Camera[] camera = FindObjectsOfType<Camera>();
+		Camera[] cameras = FindObjectsOfType<Camera>();
 		cameraObj = null;
 
-    	foreach(Camera c in camera) {
+    	foreach(Camera c in cameras) {
       		if(c.tag == "MainCamera") {
 				cameraObj = c;
 				break;

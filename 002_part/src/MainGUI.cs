@@ -28,7 +28,7 @@ public class MainGUI : MonoBehaviour {
     /// <summary>
     /// The profile list starts hidden off the left edge.
     /// </summary>
-    float profileSelectionX = -1200, profileSectionY;
+    float profileSelectionX = -1200, profileSelectionY;
     /// <summary>
     /// Records slide in from the right and options from the left. The main menu moves the opposite
     /// way.
@@ -58,10 +58,10 @@ public class MainGUI : MonoBehaviour {
     }
 
     void PlayClickSound() {
-        SoundEffect se = GetComponent<SoundEffect>();
+        SoundEffect soundEffect = GetComponent<SoundEffect>();
         // Needs a SoundEffect component on this object. The click is scaled by the effects volume
         // (0..1).
-        audio.PlayOneShot(se.soundEffect, SaveLoad.optionsConf.effectsVolume);
+        audio.PlayOneShot(soundEffect.soundEffect, SaveLoad.optionsConf.effectsVolume);
     }
 
     void QuitConfirmationWindow(int windowID) {
@@ -167,7 +167,7 @@ public class MainGUI : MonoBehaviour {
             // Hidden while a create, edit or delete dialog is open, so only that dialog takes
             // input.
             if (!creatingEditingProfile && !profileDeleteConfirmation) {
-                profileSelectionWindow = GUILayout.Window(3, new Rect(Screen.width / 13.19f + profileSelectionX, profileSectionY + Screen.height / 3f, Screen.width / 1.18f, Screen.height / 1.63f), ProfileSelectWindow, "Selecione o perfil");
+                profileSelectionWindow = GUILayout.Window(3, new Rect(Screen.width / 13.19f + profileSelectionX, profileSelectionY + Screen.height / 3f, Screen.width / 1.18f, Screen.height / 1.63f), ProfileSelectWindow, "Selecione o perfil");
                 // Unity calls OnGUI several times per frame, so this easing runs more than once
                 // per frame. At 60 fps t ≈ 0.083, closing about 8% of the remaining gap per call.
                 profileSelectionX = Mathf.Lerp(profileSelectionX, 0, Time.deltaTime * 5);
@@ -178,7 +178,7 @@ public class MainGUI : MonoBehaviour {
             // Lerp only nears its target without reaching it, so the window stops being drawn once
             // it is within 1 unit of -1200.
             if (profileSelectionX > -1199) {
-                profileSelectionWindow = GUILayout.Window(3, new Rect(Screen.width / 13.19f + profileSelectionX, profileSectionY + Screen.height / 3f, Screen.width / 1.18f, Screen.height / 1.63f), ProfileSelectWindow, "Selecione o perfil");
+                profileSelectionWindow = GUILayout.Window(3, new Rect(Screen.width / 13.19f + profileSelectionX, profileSelectionY + Screen.height / 3f, Screen.width / 1.18f, Screen.height / 1.63f), ProfileSelectWindow, "Selecione o perfil");
                 profileSelectionX = Mathf.Lerp(profileSelectionX, -1200, Time.deltaTime * 5);
                 modeSelectionX = Mathf.Lerp(modeSelectionX, 0, Time.deltaTime * 5);
             }

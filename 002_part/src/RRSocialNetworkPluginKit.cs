@@ -27,13 +27,13 @@ public class RRSocialNetworkPluginKit : System.IDisposable
 	/// </summary>
 	public static void postToTwitter(string tweetmsg)
 	{
-		AndroidJavaClass _PluginClass = new AndroidJavaClass(SNPluginCONST.PLUGIN_PKG+".SocialNetworkManager");
-		_PluginClass.CallStatic("twitterPostToWall",tweetmsg);
+		AndroidJavaClass pluginClass = new AndroidJavaClass(SNPluginCONST.PLUGIN_PKG+".SocialNetworkManager");
+		pluginClass.CallStatic("twitterPostToWall",tweetmsg);
 	}
 
 	public static void sendMail(string subject, string body)
 	{
-		AndroidJavaClass _PluginClass = new AndroidJavaClass(SNPluginCONST.PLUGIN_PKG+".SocialNetworkManager");
-		_PluginClass.CallStatic("sendEmail",subject,body);
+		AndroidJavaClass pluginClass = new AndroidJavaClass(SNPluginCONST.PLUGIN_PKG+".SocialNetworkManager");
+		pluginClass.CallStatic("sendEmail",subject,body);
 	}
 }
