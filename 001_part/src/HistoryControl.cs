@@ -26,12 +26,9 @@ public class HistoryControl : MonoBehaviour {
 	/// The loop ends once alpha drops below 0.
 	/// </summary>
 	public virtual IEnumerator FadeImageStart(){
-		while((PanelFadeOut.color.a >= 0)){
-			float color_a;
-			color_a = PanelFadeOut.color.a - ( 0.2f * Time.deltaTime );
-			Color clr;
-			clr = PanelFadeOut.color;
-			clr.a = color_a;
+		while(PanelFadeOut.color.a >= 0){
+			Color clr = PanelFadeOut.color;
+			clr.a -= 0.2f * Time.deltaTime;
 			PanelFadeOut.color = clr;
 			yield return new WaitForSeconds(0.0005f);
 		}
@@ -46,7 +43,7 @@ public class HistoryControl : MonoBehaviour {
 		float aspect = 0.6f;
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;
-		float screenAspect = ((screenWidth / screenHeight));
+		float screenAspect = screenWidth / screenHeight;
 		float goalAspect = (screenAspect / aspect);
 		Camera[] tuasCameras = (Camera[])Object.FindObjectsOfType(typeof(Camera));
 		cameraObj = null;
@@ -54,7 +51,7 @@ public class HistoryControl : MonoBehaviour {
 			if (cam.name == "CameraBackground")
 				continue;
 			cameraObj = cam;
-			Rect rt = new Rect();
+			Rect rt;
 
 			if( goalAspect < 1.0f ){
 				rt = cameraObj.rect;
@@ -106,10 +103,8 @@ public class HistoryControl : MonoBehaviour {
 	public virtual IEnumerator AnimateText(string strComplete){
 		is_endtexting = false;
 		MeuTexto.text = string.Empty;
-		int p;
 		char[] characters = strComplete.ToCharArray();
-		int source_Length = characters.Length;
-		for (p=0; p<source_Length;p++){
+		for (int p=0; p<characters.Length;p++){
 			if(delay_text == 0){
 				MeuTexto.text = strComplete;
 				break;
@@ -126,10 +121,8 @@ public class HistoryControl : MonoBehaviour {
 	/// Lowers the volume by 0.4 per second, so from 1 it is silent after about 2.5 seconds.
 	/// </summary>
 	public virtual IEnumerator FadeOutMusic(){
-		while((MusicBackground.volume >= 0)){
-			MusicBackground.volume = (
-				( MusicBackground.volume - ( 0.4f * Time.deltaTime ) )
-				);
+		while(MusicBackground.volume >= 0){
+			MusicBackground.volume -= 0.4f * Time.deltaTime;
 			yield return new WaitForSeconds(0.0005f);
 		}
 	}
@@ -250,12 +243,9 @@ public class HistoryControl : MonoBehaviour {
 			mode++;
 			break;
 		case 25:
-			float color_a;
-			Color clr;
 			// Alpha rises 0.5 per second, so from 0 the panel is opaque after about 2 seconds.
-			color_a = PanelFadeOut.color.a + ( 0.5f * Time.deltaTime );
-			clr = PanelFadeOut.color;
-			clr.a = color_a;
+			Color clr = PanelFadeOut.color;
+			clr.a += 0.5f * Time.deltaTime;
 			PanelFadeOut.color = clr;
 			if(PanelFadeOut.color.a >= 1) mode++;
 			break;

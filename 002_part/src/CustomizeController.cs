@@ -469,13 +469,13 @@ public class CustomizeController : MonoBehaviour
 	{
 		// Resets the sprite of every sibling to itemStand, except disabled ones, and handles the
 		// clicked button itself.
-		for (int i = 0; i < (button as GameObject).transform.parent.transform.childCount; i++)
+		for (int i = 0; i < (button as GameObject).transform.parent.childCount; i++)
 		{
-			if((button as GameObject).transform.parent.transform.GetChild(i).name != (button as GameObject).name)
+			if((button as GameObject).transform.parent.GetChild(i).name != (button as GameObject).name)
 			{
-				if((button as GameObject).transform.parent.transform.GetChild(i).GetComponent<Image>().sprite.name != "b_desabilitado")
+				if((button as GameObject).transform.parent.GetChild(i).GetComponent<Image>().sprite.name != "b_desabilitado")
 				{
-					(button as GameObject).transform.parent.transform.GetChild(i).GetComponent<Image>().sprite = itemStand;
+					(button as GameObject).transform.parent.GetChild(i).GetComponent<Image>().sprite = itemStand;
 				}
 			}
 			else 
@@ -765,7 +765,7 @@ public class CustomizeController : MonoBehaviour
 		}
 		else if(!waveSelOn)
 		{
-			wavePanel.offsetMax = Vector2.Lerp(wavePanel.offsetMax, new Vector2(0, 0), Time.deltaTime * 20f);
+			wavePanel.offsetMax = Vector2.Lerp(wavePanel.offsetMax, Vector2.zero, Time.deltaTime * 20f);
 		}
 		
 		if(isFadingOut)

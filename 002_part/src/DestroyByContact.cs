@@ -111,7 +111,7 @@ public class DestroyByContact : MonoBehaviour
 		float x = UnityEngine.Random.Range (0f, 100f);												// random number for the drop percentage
 		Quaternion spawnRotation = Quaternion.identity;
 		if (destroyed.rigidbody.velocity != Vector3.zero) {
-			spawnRotation = Quaternion.LookRotation (destroyed.rigidbody.velocity * 1f);			// if destroyed obj's moving then taking same direction for spawning object
+			spawnRotation = Quaternion.LookRotation (destroyed.rigidbody.velocity);			// if destroyed obj's moving then taking same direction for spawning object
 		}
 
 		// The bands do not overlap, so at most one item drops per roll.

@@ -25,8 +25,8 @@ public class Draggable : MonoBehaviour, IDragHandler
         m_transform.anchorMax 	= maxAnchor;
         // The anchors now hold the whole rect, so both offsets must be zero or the panel would
         // shift twice.
-        m_transform.offsetMin 	= new Vector2(0, 0);
+        m_transform.offsetMin 	= Vector2.zero;
                                 
-        m_transform.offsetMax 	= new Vector2(0, 0);
+        m_transform.offsetMax 	= Vector2.zero;
     }
 }

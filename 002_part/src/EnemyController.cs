@@ -82,7 +82,7 @@ public class EnemyController : MonoBehaviour
                                             ((boundary.localScale.x / 2)  + boundaryRightOffset)), 0.0f, rigidbody.position.z);
 
         //New ship angle
-        rigidbody.rotation = Quaternion.Euler(0, 0.0f, Mathf.Clamp(((newManeuver * -tilt)), -60f, 60f));
+        rigidbody.rotation = Quaternion.Euler(0, 0.0f, Mathf.Clamp(newManeuver * -tilt, -60f, 60f));
 
     }
 }

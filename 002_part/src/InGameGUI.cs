@@ -53,7 +53,7 @@ public class InGameGUI : MonoBehaviour
 	private GameObject introMusicObjectPart2;
 	
 	private bool isFadingOut = true;
-	private Color tempColor = new Color(1f,1f,1f,1f);
+	private Color tempColor = Color.white;
 	
 	private void PlayClickSound() 
 	{
@@ -145,7 +145,7 @@ public class InGameGUI : MonoBehaviour
 				
 			spaceShip = ObjectPool.instance.GetObjectForType(objToSpawn, new Vector3(0, 0, 3.0f), Quaternion.identity, true);
 			spaceShip.SetActive(true);
-			spaceShip.renderer.material.color = new Color(1, 1, 1, 1);
+			spaceShip.renderer.material.color = Color.white;
         }
         else
         {
@@ -251,7 +251,7 @@ public class InGameGUI : MonoBehaviour
     		tempColor = Color.Lerp (tempColor, Color.clear, Time.deltaTime * 7);
     	}
     	
-    	if (((tempColor.a < 0.05f) || (tempColor.a > 0.95f)))
+    	if (tempColor.a < 0.05f || tempColor.a > 0.95f)
     		isFadingOut = !isFadingOut;
     }
 
@@ -536,14 +536,14 @@ public class InGameGUI : MonoBehaviour
 	        // needs 2000 exp, and 1000 exp gives a half-width bar.
 	        GUI.DrawTexture(new Rect(playerPanel.width/18.6f, 
 	        						playerPanel.height/4.09f, playerPanel.width/3.36f * 
-	        						saveLoad.campaignProfiles[gameMode].exp/(500f*Mathf.Pow(2,(float)level)), 
+	        						saveLoad.campaignProfiles[gameMode].exp/(500f*Mathf.Pow(2,level)), 
 	        						playerPanel.height/6.2f), 
 									expBar); 
 			GUI.Label(new Rect(playerPanel.width/17.96f,
 								playerPanel.height/4.47f, 
 								playerPanel.width/3.5f, 
 								playerPanel.height/5.42f), 
-								score.ToString() + "/" + (500f*Mathf.Pow(2,(float)level)).ToString(), 
+								score.ToString() + "/" + (500f*Mathf.Pow(2,level)).ToString(), 
 								skin.customStyles[7]);
 			GUI.Label(new Rect(playerPanel.width/9f,
 								playerPanel.height/1.86f, 
@@ -658,10 +658,10 @@ public class InGameGUI : MonoBehaviour
 	        saveLoad.campaignProfiles[gameMode].exp += newScoreValue;
 	        // Only one level-up per call. A gain larger than two thresholds leaves exp above the
 	        // new threshold until the next gain.
-	        if (saveLoad.campaignProfiles[gameMode].exp >= 500 * Mathf.Pow(2, (float)level))
+	        if (saveLoad.campaignProfiles[gameMode].exp >= 500 * Mathf.Pow(2, level))
 	        {
-	            saveLoad.campaignProfiles[gameMode].exp -= (int)(500 * Mathf.Pow(2, (float)level));
-	            score -= (int)(500 * Mathf.Pow(2, (float)level));
+	            saveLoad.campaignProfiles[gameMode].exp -= (int)(500 * Mathf.Pow(2, level));
+	            score -= (int)(500 * Mathf.Pow(2, level));
 	            saveLoad.campaignProfiles[gameMode].level++;
 	            level++;
 	        }

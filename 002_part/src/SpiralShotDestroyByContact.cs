@@ -129,7 +129,7 @@ public class SpiralShotDestroyByContact : MonoBehaviour { //Script for all enemi
 			obj.gameObject.SetActive(true);   //Let the explosion display
 			ObjectPool.instance.PoolObject(other.transform.gameObject);    //Let the enemy put back to the pool
 
-			DestroyByContact.DropPowerUp (other.transform.transform, inGameGUI);    //Call DestroyByContact's DropPowerUp and pass enemy position
+			DestroyByContact.DropPowerUp (other.transform, inGameGUI);    //Call DestroyByContact's DropPowerUp and pass enemy position
 		}
 	}
 }

@@ -4,14 +4,13 @@ public class WeaponsController : MonoBehaviour {  //Scripts for player's standar
 
 	public float fireRate;    //Fire rate of each shot
 	private GameMechanics gameMechanics;
-	private Vector3 ZeroVector3 = new Vector3(0.0f, 0.0f, 0.0f);    //Initialize vactor3 at origin
 	public GameObject shotExplosion;  //Explosion prefab when shots are hitting
 
 	void FixedUpdate()
 	{
 		// A zero velocity has no direction for LookRotation, so the rotation is left unchanged.
 		// Homing missiles are excluded.
-		if (rigidbody.velocity != ZeroVector3 && transform.name != "HomingMissile") //Let shot facing at where they moving
+		if (rigidbody.velocity != Vector3.zero && transform.name != "HomingMissile") //Let shot facing at where they moving
 		{
 			transform.rotation = Quaternion.LookRotation(rigidbody.velocity);
 		}
